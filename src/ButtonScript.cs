@@ -6,9 +6,6 @@ public class ButtonScript : MonoBehaviour
     public Sprite buttonOff;
     public bool switchOn;
     public GameObject door;
-    public ButtonScript()
-    {
-    }
 
     // Use this for initialization
     void Start()

@@ -3,9 +3,6 @@ using UnityEngine;
 public class CheckPointScript : MonoBehaviour
 {
     public int checkPointNumber;
-    public CheckPointScript()
-    {
-    }
 
     // Use this for initialization
     void Start()

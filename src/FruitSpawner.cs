@@ -8,9 +8,6 @@ public class FruitSpawner : MonoBehaviour
     private float lastSpawnTime;
     public float timeDelay = 3.0f;
 
-    public FruitSpawner()
-    {
-    }
 
     // Use this for initialization
     void Start()

@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class Lv2EndScript : MonoBehaviour
 {
-    public Lv2EndScript()
-    {
-    }
-
     void OnTriggerEnter2D(Collider2D col)
     {
         if(col.tag=="Player")

@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class MainMenuExit : MonoBehaviour
 {
-    public MainMenuExit()
-    {
-    }
-
     // Use this for initialization
     void Start()
     {
