@@ -8,7 +8,6 @@ public class FruitSpawner : MonoBehaviour
     private float lastSpawnTime;
     public float timeDelay = 3.0f;
 
-
     // Use this for initialization
     void Start()
     {
